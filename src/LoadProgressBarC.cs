@@ -173,8 +173,7 @@ public class LoadProgressBarC: MonoBehaviour
 		label.width=400;
 		label.SetDimensions((int)(_max),40);
 
-		// Overrides the font set above, so the label ends up using assetFont.
-		label.bitmapFont= MyUISettingsC.assetFont;
+		label.bitmapFont= MyUISettingsC.font;
 
 		setDepth(_depth);
 	}

@@ -36,9 +36,10 @@ public class UrlManagerC
 	public static string ModelPath(string name,string folder)
 	{
 		string file="/"+folder+"/"+getTypeByPlatForm(name);
-		if(File.Exists(ResourcesRootPath(file)))
+		string downloaded=ResourcesRootPath(file);
+		if(File.Exists(downloaded))
 		{
-			return "file://"+ResourcesRootPath(file);
+			return "file://"+downloaded;
 		}
 		return GetInlayFilePath("hhshResources"+file);
 	}

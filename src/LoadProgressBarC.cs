@@ -31,7 +31,7 @@ public class LoadProgressBarC: MonoBehaviour
 	void Start()
 	{
 
-		StartCoroutine(loadAtlas("iconantlas3"));
+		StartCoroutine("loadAtlas","iconantlas3");
 
 		// Keeps the caption passed to setText before the label exists, so createChildren can apply
 		// it later.
@@ -84,8 +84,9 @@ public class LoadProgressBarC: MonoBehaviour
 		{
 			// A failed download retries immediately and without limit, so polling continues until
 			// one attempt succeeds.
-			StartCoroutine(loadAtlas("iconantlas3"));
+			StartCoroutine("loadAtlas","iconantlas3");
 		}
+		download.Dispose();
 	}
 
 

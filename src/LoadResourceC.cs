@@ -53,35 +53,39 @@ public class LoadResourceC :MonoBehaviour
 		yield return download;
 
 			
-		if(name=="font")
+		if(download.error==null)
 		{
-			MyUISettingsC. font=download.assetBundle.Load ("MyDanicFont",typeof(UIFont)) as UIFont;
-		}
-		if(name=="number")
-		{
-			MyUISettingsC. number=download.assetBundle.Load ("number",typeof(UIAtlas)) as UIAtlas;
-		}
-		if(name=="iconantlas1")
-		{
-			MyUISettingsC. atlas=download.assetBundle.Load ("iconantlas1",typeof(UIAtlas)) as UIAtlas;
-		}
-		if(name=="iconantlas2")
-		{
-			MyUISettingsC. atlas2=download.assetBundle.Load ("iconantlas2",typeof(UIAtlas)) as UIAtlas;
-		}
-		if(name=="iconantlas3")
-		{
-			MyUISettingsC. atlas3=download.assetBundle.Load ("iconantlas3",typeof(UIAtlas)) as UIAtlas;
-		}
-		if(name=="iconantlas4")
-		{
-			MyUISettingsC. atlas4=download.assetBundle.Load ("iconantlas4",typeof(UIAtlas)) as UIAtlas;
-		}
+			if(name=="font")
+			{
+				MyUISettingsC. font=download.assetBundle.Load ("MyDanicFont",typeof(UIFont)) as UIFont;
+			}
+			if(name=="number")
+			{
+				MyUISettingsC. number=download.assetBundle.Load ("number",typeof(UIAtlas)) as UIAtlas;
+			}
+			if(name=="iconantlas1")
+			{
+				MyUISettingsC. atlas=download.assetBundle.Load ("iconantlas1",typeof(UIAtlas)) as UIAtlas;
+			}
+			if(name=="iconantlas2")
+			{
+				MyUISettingsC. atlas2=download.assetBundle.Load ("iconantlas2",typeof(UIAtlas)) as UIAtlas;
+			}
+			if(name=="iconantlas3")
+			{
+				MyUISettingsC. atlas3=download.assetBundle.Load ("iconantlas3",typeof(UIAtlas)) as UIAtlas;
+			}
+			if(name=="iconantlas4")
+			{
+				MyUISettingsC. atlas4=download.assetBundle.Load ("iconantlas4",typeof(UIAtlas)) as UIAtlas;
+			}
 		
 
-		// Unloading with false frees the bundle but keeps the loaded atlas or font alive in
-		// MyUISettingsC.
-		download.assetBundle.Unload(false);
+			// Unloading with false frees the bundle but keeps the loaded atlas or font alive in
+			// MyUISettingsC.
+			download.assetBundle.Unload(false);
+		}
+		download.Dispose();
 		lst.RemoveAt(0);
 		if(lst.Count>0)
 		{

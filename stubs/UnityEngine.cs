@@ -139,8 +139,18 @@ namespace UnityEngine
 	{
 		public void StartCoroutine(IEnumerator routine)
 		{
-			string type=routine.GetType().Name;
-			Host.Routine r=new Host.Routine{owner=this,method=type.Substring(1,type.IndexOf('>')-1),routine=routine};
+			StartCoroutine(routine,null);
+		}
+
+		// Only a coroutine started by its method's name can be stopped by that name.
+		public void StartCoroutine(string method,object value)
+		{
+			StartCoroutine((IEnumerator)Host.Call(this,method,value),method);
+		}
+
+		void StartCoroutine(IEnumerator routine,string method)
+		{
+			Host.Routine r=new Host.Routine{owner=this,method=method,routine=routine};
 			Host.routines.Add(r);
 			Host.Step(r);
 		}
@@ -215,22 +225,19 @@ namespace UnityEngine
 				}
 			}catch(Exception e)
 			{
-				Console.Error.WriteLine(r.method+": "+e.Message);
+				Console.Error.WriteLine(r.routine+": "+e.Message);
 			}
 			routines.Remove(r);
 		}
 
-		internal static void Call(object target,string method,params object[] args)
+		internal static object Call(object target,string method,params object[] args)
 		{
 			MethodInfo m=target.GetType().GetMethod(method,BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.Instance);
-			if(m!=null)
-			{
-				m.Invoke(target,args);
-			}
+			return m?.Invoke(target,args);
 		}
 	}
 
-	public class WWW
+	public class WWW: IDisposable
 	{
 		public ThreadPriority threadPriority;
 		public string error;
@@ -249,6 +256,10 @@ namespace UnityEngine
 			{
 				error=e.Message;
 			}
+		}
+
+		public void Dispose()
+		{
 		}
 	}
 

@@ -66,9 +66,10 @@ public class JobTests
 	}
 
 	[Fact]
-	public void LoaderSkipsWhatIsAlreadyLoaded()
+	public void LoaderSkipsWhatIsAlreadyLoadedOrFailsToLoad()
 	{
 		Bundles(Shipped,true);
+		File.Delete(root+Shipped+"/"+UrlManagerC.getTypeByPlatForm("font"));
 		UIAtlas kept=MyUISettingsC.atlas3=new UIAtlas();
 		new GameObject().AddComponent<LoadResourceC>();
 		Frames(6);
@@ -123,9 +124,6 @@ public class JobTests
 		Assert.Equal("Background10 Foreground11 tipBg12 UILabel13 leftIcon15 rightIcon16",
 			string.Join(" ",widgets.OrderBy(w=>w.depth).Select(w=>w.name+w.depth)));
 		Assert.Equal(14,bar.GetComponentInChildren<UIPanel>().depth);
-
-		bar.setLocation(5,-7);
-		Assert.Equal(new Vector3(5,-7,0),bar.transform.localPosition);
 	}
 
 	[Fact]

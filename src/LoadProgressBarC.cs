@@ -115,7 +115,7 @@ public class LoadProgressBarC: MonoBehaviour
 		bg.name="Background";
 		bg.pivot= UIWidget.Pivot.Left;
 		bg.atlas=MyUISettingsC.atlas3;
-		bg.spriteName=string.Format("progressBar_bg4");
+		bg.spriteName="progressBar_bg4";
 		bg.transform.localPosition=Vector3.zero;
 		bg.transform.localScale=Vector3.one;
 		bg.SetDimensions(_max,(int)(45*scale));
@@ -126,7 +126,7 @@ public class LoadProgressBarC: MonoBehaviour
 		fg.name="Foreground";
 		fg.pivot= UIWidget.Pivot.Left;
 		fg.atlas=MyUISettingsC.atlas3;
-		fg.spriteName=string.Format("progressBar_fg4");
+		fg.spriteName="progressBar_fg4";
 		fg.transform.localPosition=new Vector3(0,0,0);
 		fg.transform.localScale=Vector3.one;
 		fg.SetDimensions(_value,(int)(45*scale-20));
@@ -172,7 +172,7 @@ public class LoadProgressBarC: MonoBehaviour
 		label.transform.localScale=Vector3.one*scale;
 		label.transform.localPosition=new Vector3(_max/2,0,-1f);
 		label.width=400;
-		label.SetDimensions((int)(_max),40);
+		label.SetDimensions(_max,40);
 
 		label.bitmapFont= MyUISettingsC.font;
 
@@ -248,7 +248,7 @@ public class LoadProgressBarC: MonoBehaviour
 				scale=1;
 			}
 		}
-		_value=int.Parse((_max*value/100).ToString());
+		_value=_max*value/100;
 			// Before the widgets exist only _value is stored, and createChildren uses it for the
 			// initial fill.
 			if(fg)

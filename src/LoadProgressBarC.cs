@@ -127,7 +127,7 @@ public class LoadProgressBarC: MonoBehaviour
 		fg.pivot= UIWidget.Pivot.Left;
 		fg.atlas=MyUISettingsC.atlas3;
 		fg.spriteName="progressBar_fg4";
-		fg.transform.localPosition=new Vector3(0,0,0);
+		fg.transform.localPosition=Vector3.zero;
 		fg.transform.localScale=Vector3.one;
 		fg.SetDimensions(_value,(int)(45*scale-20));
 
@@ -154,7 +154,7 @@ public class LoadProgressBarC: MonoBehaviour
 		leftIcon.name="leftIcon";
 		leftIcon.pivot= UIWidget.Pivot.Center;
 		leftIcon.spriteName="progressBar_icon4";
-		leftIcon.transform.localPosition=new Vector3(0,0,0);
+		leftIcon.transform.localPosition=Vector3.zero;
 		leftIcon.transform.localScale=Vector3.one*scale;
 
 		rightIcon=UICreateC.createUISprite(maskp,"progressBar_icon4",0,0,null,MyUISettingsC.atlas3);
@@ -173,8 +173,6 @@ public class LoadProgressBarC: MonoBehaviour
 		label.transform.localPosition=new Vector3(_max/2,0,-1f);
 		label.width=400;
 		label.SetDimensions(_max,40);
-
-		label.bitmapFont= MyUISettingsC.font;
 
 		setDepth(_depth);
 	}

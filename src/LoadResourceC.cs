@@ -10,11 +10,6 @@ public class LoadResourceC :MonoBehaviour
 {
 	private List<string> lst=new List<string>(){"iconantlas3","font","number","iconantlas1","iconantlas2","iconantlas4"};
 
-
-
-	static Dictionary<string,int> at=new Dictionary<string,int>(){
-	};
-
 	void Start()
 	{
 		// Load order ends with iconantlas4, so a set atlas4 is taken to mean the whole list

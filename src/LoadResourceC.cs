@@ -4,11 +4,11 @@ using System.Collections.Generic;
 
 
 /// <summary>
-/// Loads the shared sheets and fonts strictly one after another, always working on the head of lst.
+/// Loads the shared sheets and fonts strictly one after another, always working on the head of toLoad.
 /// </summary>
 public class LoadResourceC :MonoBehaviour
 {
-	private List<string> lst=new List<string>(){"iconantlas3","font","number","iconantlas1","iconantlas2","iconantlas4"};
+	private List<string> toLoad=new List<string>(){"iconantlas3","font","number","iconantlas1","iconantlas2","iconantlas4"};
 
 	void Start()
 	{
@@ -16,7 +16,7 @@ public class LoadResourceC :MonoBehaviour
 		// already finished.
 		if(MyUISettingsC.atlas4==null)
 		{
-			StartCoroutine(loadAtlas(lst[0]));
+			StartCoroutine(loadAtlas(toLoad[0]));
 		}
 	}
 
@@ -26,10 +26,10 @@ public class LoadResourceC :MonoBehaviour
 		// without downloading.
 		if(getObject(name)!=null)
 		{
-			lst.RemoveAt(0);
-			if(lst.Count>0)
+			toLoad.RemoveAt(0);
+			if(toLoad.Count>0)
 			{
-				StartCoroutine(loadAtlas(lst[0]));
+				StartCoroutine(loadAtlas(toLoad[0]));
 			}
 			yield break;
 		}
@@ -81,10 +81,10 @@ public class LoadResourceC :MonoBehaviour
 			download.assetBundle.Unload(false);
 		}
 		download.Dispose();
-		lst.RemoveAt(0);
-		if(lst.Count>0)
+		toLoad.RemoveAt(0);
+		if(toLoad.Count>0)
 		{
-			StartCoroutine(loadAtlas(lst[0]));
+			StartCoroutine(loadAtlas(toLoad[0]));
 		}
 	}
 

@@ -25,7 +25,7 @@ public class LoadProgressBarC: MonoBehaviour
 	private int _depth=0;
 	private int _value=0;
 
-	private Dictionary<string,object> obj=new Dictionary<string,object>();
+	private Dictionary<string,object> pending=new Dictionary<string,object>();
 
 
 	void Start()
@@ -35,9 +35,9 @@ public class LoadProgressBarC: MonoBehaviour
 
 		// Keeps the caption passed to setText before the label exists, so createChildren can apply
 		// it later.
-		if(!obj.ContainsKey("label"))
+		if(!pending.ContainsKey("label"))
 		{
-			obj["label"]=string.Empty;
+			pending["label"]=string.Empty;
 		}
 		if(MyUISettingsC.atlas3==null)
 		{
@@ -168,7 +168,7 @@ public class LoadProgressBarC: MonoBehaviour
 		label.fontSize=25;
 		label.bitmapFont= MyUISettingsC.font;
 		label.pivot=UIWidget.Pivot.Center;
-		label.text=obj["label"].ToString();
+		label.text=pending["label"].ToString();
 		label.transform.localScale=Vector3.one*scale;
 		label.transform.localPosition=new Vector3(_max/2,0,-1f);
 		label.width=400;
@@ -185,7 +185,7 @@ public class LoadProgressBarC: MonoBehaviour
 			label.text=value;
 		}else
 		{
-			obj["label"]=value;
+			pending["label"]=value;
 		}
 	}
 
